@@ -1,0 +1,26 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+public class LastLevelBossZombieHealthManager : MonoBehaviour {
+	private float totalHealth;
+	private float hitPoints;
+	private Image bossZombieHealthBar;
+
+	// Use this for initialization
+	void Start () {
+		totalHealth = this.gameObject.GetComponent<CharacterDamage> ().hitPoints;
+		bossZombieHealthBar = GameObject.FindGameObjectWithTag ("BZH").gameObject.GetComponent<Image> ();
+	
+	}
+
+	void calculatingRemainingHealth(){
+		hitPoints = this.gameObject.GetComponent<CharacterDamage> ().hitPoints;
+		float imageMoveForwardRatio = hitPoints / totalHealth;
+		bossZombieHealthBar.fillAmount = imageMoveForwardRatio;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		calculatingRemainingHealth ();
+	}
+}

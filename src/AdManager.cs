@@ -62,7 +62,7 @@ public class AdManager : MonoBehaviour {
 
         //result： 0失败 1成功
         bool result = (bool)jBack["result"];
-        RewardeVal = (int)jBack["result"];
+        RewardeVal = result ? 1 : 0;
         if (!result)
         {
             Debug.Log("show video fail");

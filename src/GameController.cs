@@ -114,6 +114,25 @@ public class GameController : MonoBehaviour {
 		winPanel.SetActive (true);
 		Time.timeScale = 0;
     }
+	//counting texts of the win panel: kills, their cash, the level's reward and the total, which is earned once
+	void assigningText(){
+		totalWinningReward1 = Level2.zombieCountingCash;
+		totalWinningReward2 = Level2.zombieCountingCash * 50;
+		totalWinningReward3 = LoadedLevel * 100;
+		totalWinningReward = totalWinningReward2 + totalWinningReward3;
+		int[] rewards = { totalWinningReward1, totalWinningReward2, totalWinningReward3, totalWinningReward };
+		winningTexts [textCounter].GetComponent<textCountingScript> ().NumberToReach = rewards [textCounter];
+		textCounter++;
+		if (textCounter == winningTexts.Length) {
+			PlayerPrefs.SetInt (PP.CashPrefs, PlayerPrefs.GetInt (PP.CashPrefs) + totalWinningReward);
+		}
+	}
+	void assigningLoseText(){
+		foreach (Text T in loseTexts) {
+			T.GetComponent<textCountingScript> ().NumberToReach = Level2.zombieCountingCash * 50;
+		}
+		PlayerPrefs.SetInt (PP.CashPrefs, PlayerPrefs.GetInt (PP.CashPrefs) + Level2.zombieCountingCash * 50);
+	}
 	void savingPrefs(){
 		int zombiekilled = GameObject.FindGameObjectWithTag ("MC").gameObject.GetComponent<Level2> ().totalZombiesToSpawn;
     }
@@ -142,7 +161,7 @@ public class GameController : MonoBehaviour {
 			break;
 		case "cnext":
 			Time.timeScale = 1;
-			if (PlayerPrefs.GetInt (PP.LevelToLoadPrefs) >= 15) {
+			if (PlayerPrefs.GetInt (PP.LevelToLoadPrefs) >= 20) {
 				PlayerPrefs.SetInt (PP.LevelToLoadPrefs, 1);
                 } else {
 				PlayerPrefs.SetInt (PP.LevelToLoadPrefs, PlayerPrefs.GetInt (PP.LevelToLoadPrefs) + 1);

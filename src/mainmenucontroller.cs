@@ -113,7 +113,7 @@ public class mainmenucontroller : MonoBehaviour {
 
 		levelsButtons = levelsGameObject.gameObject.GetComponentsInChildren<Button> ();
 		print (PlayerPrefs.GetInt (PP.UnlockedLevelPrefs));
-		for (int i = 0; i < PlayerPrefs.GetInt (PP.UnlockedLevelPrefs); i++) {
+		for (int i = 0; i < PlayerPrefs.GetInt (PP.UnlockedLevelPrefs) && i < levelsButtons.Length; i++) {
 			levelsButtons [i].enabled = true;
 			print ( levelsButtons[i].transform.FindChild ("Text"));
 			levelsButtons [i].transform.FindChild ("Text").gameObject.SetActive (true);			

@@ -52,31 +52,34 @@ public static class Program {
 		case "click":
 			GameObject pressed = Active (name);
 			Button button = pressed ? pressed.GetComponent<Button> () : null;
-			if (button == null || !button.enabled) {
-				Console.WriteLine (pressed ? name + " is not an enabled button" : "");
-				return true;
+			if (pressed && (button == null || !button.enabled)) {
+				Console.WriteLine (name + " is not an enabled button");
+			} else if (button != null) {
+				button.onClick.Invoke ();
 			}
-			button.onClick.Invoke ();
-			break;
+			return true;
+		case "send":
+			if (Active (name)) {
+				Send (Active (name), rest);
+			}
+			return true;
 		case "goto":
 		case "aim":
-		case "send":
 			GameObject target = Active (name);
 			if (!target) {
 				return true;
 			}
 			if (command == "goto") {
 				GameObject.Find ("FPS Player").transform.position = target.transform.position;
-			} else if (command == "aim") {
-				GameObject.Find ("FPS Camera").transform.LookAt (target.transform.position);
 			} else {
-				Send (target, rest);
+				GameObject.Find ("FPS Camera").transform.LookAt (target.transform.position);
 			}
 			break;
 		default:
 			Console.WriteLine ("unknown command: " + line);
 			return true;
 		}
+		// the scripts see a key, a move or a weapon in the next frame
 		Engine.Frame ();
 		return true;
 	}

@@ -194,6 +194,7 @@ public class GameController : MonoBehaviour {
 			loadingScreen.SetActive (true);
 			break;
 		case "replay":
+			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			StartCoroutine(LevelCoroutine(SceneManager.GetActiveScene().name));
 			loadingScreen.SetActive (true);

@@ -245,6 +245,7 @@ public class Level2 : MonoBehaviour {
 			if (CountDownTime <= 0) {
 				timerText.gameObject.GetComponent<Text> ().text = "0";
 				gameControllerGameObject.gameObject.GetComponent<GameController> ().ShowGameWinDialogue ();
+				startTimer = false;
             }
         } else {
 

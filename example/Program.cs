@@ -13,7 +13,14 @@ public static class Program {
 	public static void Main (string[] args) {
 		Start (args.Length > 0 ? args [0] : "splash");
 		string line;
-		while (!Engine.quit && (line = Console.ReadLine ()) != null && Command (line)) {
+		while (!Engine.quit && (line = Console.ReadLine ()) != null) {
+			try {
+				if (!Command (line)) {
+					return;
+				}
+			} catch (Exception e) when (e is FormatException || e is ArgumentException) {
+				Console.WriteLine ("not understood: " + line);
+			}
 		}
 	}
 

@@ -90,6 +90,7 @@ namespace UnityEngine {
 				DestroyNow (o);
 			}
 			toDestroy.Clear ();
+			sceneToLoad = null;
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			quit = false;

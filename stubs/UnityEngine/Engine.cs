@@ -97,7 +97,7 @@ namespace UnityEngine {
 			Load (scene);
 		}
 
-		public static void Load (string scene) {
+		static void Load (string scene) {
 			if (!scenes.ContainsKey (scene)) {
 				Debug.LogError ("Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings");
 				return;

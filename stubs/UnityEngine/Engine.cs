@@ -43,18 +43,10 @@ namespace UnityEngine {
 				}
 			}
 			if (Time.timeScale > 0) {
-				foreach (MonoBehaviour b in Running ()) {
-					if (IsRunning (b) && started.Contains (b)) {
-						Call (b, "FixedUpdate", null);
-					}
-				}
+				Broadcast ("FixedUpdate");
 				Physics.Step ();
 			}
-			foreach (MonoBehaviour b in Running ()) {
-				if (IsRunning (b) && started.Contains (b)) {
-					Call (b, "Update", null);
-				}
-			}
+			Broadcast ("Update");
 			foreach (Invocation i in invokes.ToArray ()) {
 				if (i.due <= clock && invokes.Contains (i)) {
 					if (i.repeat > 0) {
@@ -62,9 +54,7 @@ namespace UnityEngine {
 					} else {
 						invokes.Remove (i);
 					}
-					if (i.target) {
-						Call (i.target, i.method, null);
-					}
+					Call (i.target, i.method, null);
 				}
 			}
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> r in routines.ToArray ()) {
@@ -81,6 +71,15 @@ namespace UnityEngine {
 				string scene = sceneToLoad;
 				sceneToLoad = null;
 				Load (scene);
+			}
+		}
+
+		// to every started behaviour that is running
+		static void Broadcast (string method) {
+			foreach (MonoBehaviour b in Running ()) {
+				if (IsRunning (b) && started.Contains (b)) {
+					Call (b, method, null);
+				}
 			}
 		}
 

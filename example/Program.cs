@@ -46,7 +46,7 @@ public static class Program {
 				foreach (GameObject o in UnityEngine.SceneManagement.SceneManager.GetActiveScene ().GetRootGameObjects ()) {
 					Show (o.transform, "");
 				}
-			} else if (Active (name)) {
+			} else {
 				ShowComponents (Active (name));
 			}
 			return true;
@@ -66,17 +66,15 @@ public static class Program {
 			}
 			return true;
 		case "send":
-			if (Active (name)) {
-				Send (Active (name), rest);
-			}
-			return true;
 		case "goto":
 		case "aim":
 			GameObject target = Active (name);
 			if (!target) {
 				return true;
-			}
-			if (command == "goto") {
+			} else if (command == "send") {
+				Send (target, rest);
+				return true;
+			} else if (command == "goto") {
 				GameObject.Find ("FPS Player").transform.position = target.transform.position;
 			} else {
 				GameObject.Find ("FPS Camera").transform.LookAt (target.transform.position);
@@ -123,7 +121,7 @@ public static class Program {
 	}
 
 	static void ShowComponents (GameObject o) {
-		foreach (Component c in o.GetComponents<Component> ()) {
+		foreach (Component c in o ? o.GetComponents<Component> () : new Component[0]) {
 			Console.WriteLine (c.GetType ().Name);
 			for (Type t = c.GetType (); t != typeof (Component); t = t.BaseType) {
 				foreach (MemberInfo member in t.GetMembers (BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly)) {

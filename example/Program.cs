@@ -68,16 +68,16 @@ public static class Program {
 		case "send":
 		case "goto":
 		case "aim":
-			GameObject target = Active (name);
-			if (!target) {
+			GameObject target = Active (name), mover = command == "send" ? target : Active (command == "goto" ? "FPS Player" : "FPS Camera");
+			if (!target || !mover) {
 				return true;
 			} else if (command == "send") {
 				Send (target, rest);
 				return true;
 			} else if (command == "goto") {
-				GameObject.Find ("FPS Player").transform.position = target.transform.position;
+				mover.transform.position = target.transform.position;
 			} else {
-				GameObject.Find ("FPS Camera").transform.LookAt (target.transform.position);
+				mover.transform.LookAt (target.transform.position);
 			}
 			break;
 		default:

@@ -193,6 +193,7 @@ public class Level2 : MonoBehaviour {
 		zombieRemaining--;
 		if (zombieRemaining <= 0) {
 			if (zombiesRemainingToSpawn > 0) {
+				CancelInvoke ("reGeneratingZombies");
 				InvokeRepeating ("reGeneratingZombies", 2f, 1f);
 				zombieGeneratingCounter = 1;
 			} else {

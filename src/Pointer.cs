@@ -57,6 +57,7 @@ public class Pointer : MonoBehaviour {
 				weaponIsGrenade = false;
 			} else if (PlayerWeapons.currentSelectedWeapon == 10) {
 				weaponIsGrenade = true;
+				weaponIsGun = false;
 			} else {
 				gunAimImage.GetComponent<Image> ().enabled = false;
 				weaponIsGun = false;

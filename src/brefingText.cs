@@ -30,6 +30,7 @@ public class brefingText : MonoBehaviour {
 	{
 		isTyping = true;
 		DialogueFullAlpha ();
+		CancelInvoke ("fadeOutEffect");
 		CancelInvoke ("StopTyping");
 		StopTyping ();
 		backGround.gameObject.SetActive (true);

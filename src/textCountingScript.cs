@@ -18,7 +18,7 @@ public class textCountingScript : MonoBehaviour {
 			} else if (NumberToReach < 8) {
 				textInteger ++;
 			} else {
-				textInteger += 5;
+				textInteger = Mathf.Min (textInteger + 5, NumberToReach);
 
             }
             

@@ -36,7 +36,7 @@ public class uiPathMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		points = pathGameObject.transform.gameObject.GetComponentsInChildren<Transform>();
+		points = System.Array.FindAll (pathGameObject.transform.gameObject.GetComponentsInChildren<Transform>(), point => point != pathGameObject.transform);
 		transform.position = points [0].transform.position;
 		nextPoint = points [0].transform;
 		speed = 50;

@@ -40,6 +40,7 @@ public class JobTests : Play {
 	public void MainMenuButtonsOpenAndCloseTheirPanels () {
 		Start ("mainmenu");
 		Assert.DoesNotContain ("onExit", Do ("key Escape"));
+		Assert.Contains ("nothing active is named FPS Player", Do ("goto exit"));
 		Do ("click mplay");
 		Assert.False (Shown ("menuPanel"));
 		foreach (string[] pair in new[] { new[] { "play", "levelback", "levelSeletionPanel" }, new[] { "store", "storeback", "storePanel" }, new[] { "settings", "settingsclose", "settingsPanel" } }) {
@@ -263,6 +264,9 @@ public class JobTests : Play {
 		Do ("goto dialogue");
 		Assert.True (Get<Animator> ("ED").enabled);
 		Assert.True (Shown ("dialogue"));
+		Level (2);
+		Do ("wait 4.7", "goto dialogue", "wait 3.2");
+		Assert.Equal ("Officer Beware of zombies they are hidden inside ward rooms", TextOf ("briefingText"));
 	}
 
 	[Fact]
@@ -312,7 +316,9 @@ public class JobTests : Play {
 	[Fact]
 	public void MoversBobSpinAndFollowTheirPathsAndTextsHide () {
 		Start ("mainmenu");
+		Do ("wait 0.02");
 		Vector3 start = GameObject.Find ("menuCamera").transform.position;
+		Assert.Equal (GameObject.Find ("point1").transform.position, start);
 		Do ("wait 1");
 		Assert.NotEqual (start, GameObject.Find ("menuCamera").transform.position);
 		Level (1);
@@ -328,13 +334,13 @@ public class JobTests : Play {
 		Assert.True (lowest < 1 && highest > 3);
 		Assert.NotEqual (map, GameObject.Find ("minimap").transform.rotation);
 		Assert.False (Shown ("headshot") || Shown ("hint"));
-		bool there = false, back = false;
-		for (int i = 0; i < 300 && !back; i++) {
+		// to and fro between its two points, never at the path's own place
+		float nearest = 99, farthest = 0;
+		for (int i = 0; i < 100; i++) {
 			Do ("wait 0.1");
-			float z = GameObject.Find ("ambulance").transform.position.z;
-			there |= z > 19;
-			back = there && z < 1;
+			nearest = Math.Min (nearest, GameObject.Find ("ambulance").transform.position.z);
+			farthest = Math.Max (farthest, GameObject.Find ("ambulance").transform.position.z);
 		}
-		Assert.True (back);
+		Assert.True (nearest > 9 && nearest < 12 && farthest > 18);
 	}
 }

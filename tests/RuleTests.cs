@@ -67,6 +67,15 @@ public class RuleTests : Play {
 		Assert.Single (Zombies ());
 		Do ("wait 1.5");
 		Assert.Equal (2, Zombies ().Length);
+
+		// positions used up while some remain: the next clearing starts one respawn, 2 s on
+		Level (16);
+		Do ("wait 3");
+		Kill (4);
+		Do ("wait 5");
+		Kill (4);
+		Do ("wait 1.9");
+		Assert.Empty (Zombies ());
 	}
 
 	[Fact]
@@ -124,7 +133,7 @@ public class RuleTests : Play {
 		Do ("wait 1");
 		GameObject zombie = Zombies () [0];
 		// weapon, close, fires, crosshair shown
-		foreach (int[] weapon in new[] { new[] { 10, 1, 0, 0 }, new[] { 1, 0, 0, 0 }, new[] { 1, 1, 1, 0 }, new[] { 3, 0, 1, 1 } }) {
+		foreach (int[] weapon in new[] { new[] { 10, 1, 0, 0 }, new[] { 1, 0, 0, 0 }, new[] { 1, 1, 1, 0 }, new[] { 3, 0, 1, 1 }, new[] { 10, 1, 0, 1 } }) {
 			GameObject.Find ("FPS Player").transform.position = zombie.transform.position + new Vector3 (0, -0.5f, weapon [1] == 1 ? -2 : -5);
 			Do ("weapon " + weapon [0], "aim " + zombie.name, "wait 0.02");
 			Assert.Equal (weapon [2] == 1, WeaponBehavior.autoFire);

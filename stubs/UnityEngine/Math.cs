@@ -129,6 +129,10 @@ namespace UnityEngine {
 		public static float Lerp (float a, float b, float t) {
 			return a + (b - a) * Clamp01 (t);
 		}
+
+		public static int Min (int a, int b) {
+			return Math.Min (a, b);
+		}
 	}
 
 	public static class Random {

@@ -338,8 +338,9 @@ public class JobTests : Play {
 		float nearest = 99, farthest = 0;
 		for (int i = 0; i < 100; i++) {
 			Do ("wait 0.1");
-			nearest = Math.Min (nearest, GameObject.Find ("ambulance").transform.position.z);
-			farthest = Math.Max (farthest, GameObject.Find ("ambulance").transform.position.z);
+			float z = GameObject.Find ("ambulance").transform.position.z;
+			nearest = Math.Min (nearest, z);
+			farthest = Math.Max (farthest, z);
 		}
 		Assert.True (nearest > 9 && nearest < 12 && farthest > 18);
 	}

@@ -15,8 +15,7 @@ public class LastLevelBossZombieHealthManager : MonoBehaviour {
 
 	void calculatingRemainingHealth(){
 		hitPoints = this.gameObject.GetComponent<CharacterDamage> ().hitPoints;
-		float imageMoveForwardRatio = hitPoints / totalHealth;
-		bossZombieHealthBar.fillAmount = imageMoveForwardRatio;
+		bossZombieHealthBar.fillAmount = hitPoints / totalHealth;
     }
 	
 	// Update is called once per frame

@@ -144,7 +144,7 @@ public class Level2 : MonoBehaviour {
                             } else {
 						randomNum = 1;
                         }
-					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity) as GameObject;
+					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity);
 					//for zombie rotation
 					zombieObject.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 					//for setting health
@@ -171,7 +171,7 @@ public class Level2 : MonoBehaviour {
                             } else {
 						randomNum = 1;
                         }
-					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity) as GameObject;
+					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity);
 					//for zombie rotation
 					zombieObject.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 					//for setting health
@@ -221,7 +221,7 @@ public class Level2 : MonoBehaviour {
                             } else {
 						randomNum = 1;
                         }
-					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity) as GameObject;
+					GameObject zombieObject = Instantiate (zombiePrefabs [randomNum], zombiePositions [zombieGeneratingCounter].transform.position, Quaternion.identity);
 					//for zombie rotation
 					zombieObject.transform.rotation = zombiePositions [zombieGeneratingCounter].transform.rotation;
 					//for setting health

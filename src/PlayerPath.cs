@@ -36,7 +36,7 @@ public class PlayerPath : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		points = System.Array.FindAll (pathGameObject.transform.gameObject.GetComponentsInChildren<Transform>(), point => point != pathGameObject.transform);
+		points = System.Array.FindAll (pathGameObject.GetComponentsInChildren<Transform>(), point => point != pathGameObject.transform);
 		transform.position = points [0].transform.position;
 		nextPoint = points [0].transform;
 		speed = 4;
@@ -84,8 +84,7 @@ public class PlayerPath : MonoBehaviour {
 	}
 	float calculateDistance()
 	{
-		float t = Vector3.Distance(transform.position, nextPoint.position);
-		return t;
+		return Vector3.Distance(transform.position, nextPoint.position);
 	}
 	void changingNextPoint()
 	{

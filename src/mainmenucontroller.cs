@@ -272,7 +272,7 @@ public class mainmenucontroller : MonoBehaviour {
 				priceText.text = gunPrices [gunNumber-1].ToString ();
 
 			} else {
-				priceText.text = ("已拥有");
+				priceText.text = "已拥有";
 				buyButtonGameObject.SetActive (false);
 				lockGameObject.SetActive (false);
 			}
@@ -285,8 +285,7 @@ public class mainmenucontroller : MonoBehaviour {
 		if (PlayerPrefs.GetInt (PP.CashPrefs) >= gunPrices [selectedGun-1]) {
 
 			PlayerPrefs.SetInt (PP.CashPrefs, PlayerPrefs.GetInt (PP.CashPrefs) - gunPrices [selectedGun-1]);
-			int gunKey = selectedGun-1;
-			PlayerPrefs.SetInt ("UnlockWeaponNo" + gunKey, 1);
+			PlayerPrefs.SetInt ("UnlockWeaponNo" + (selectedGun-1), 1);
 			buyButtonGameObject.SetActive (false);
 			lockGameObject.SetActive (false);
 			notEnoughCashText.SetActive (true);

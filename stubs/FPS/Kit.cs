@@ -1,6 +1,6 @@
 // Stand-in for the first-person kit the game was built on (not in the repository, served by no registry):
-// only what the game calls of CharacterDamage, FPSPlayer, WeaponBehavior and PlayerWeapons, and what its
-// jobs need of them. No AI, weapons or movement: damage comes as the kit's weapons send it (ApplyDamage).
+// only what the game calls of CharacterDamage, FPSPlayer, WeaponBehavior and PlayerWeapons, and what it
+// needs of them. No AI, weapons or movement: damage comes as the kit's weapons send it (ApplyDamage).
 using UnityEngine;
 
 public class CharacterDamage : MonoBehaviour {

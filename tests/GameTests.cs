@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/DESIGN.md, played from the host.
-public class JobTests : Play {
+// One test for each thing the game does, played from the host.
+public class GameTests : Play {
 	[Fact]
 	public void SplashHidesTheLogoThenLoadsTheMainMenuKeepingTheAdManager () {
 		string log = Start ("splash") + Do ("wait 1.9");

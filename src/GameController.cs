@@ -26,9 +26,9 @@ public class GameController : MonoBehaviour {
 	public Text[] loseTexts;
 	private int textCounter;
 	private int totalWinningReward;
-	private int totalWinningReward1;
-	private int totalWinningReward2;
-	private int totalWinningReward3;
+	private int zombiesKilled;
+	private int killingReward;
+	private int levelReward;
 
 	private int TotalAssigningTestFinalChapi;
 
@@ -116,11 +116,11 @@ public class GameController : MonoBehaviour {
     }
 	//counting texts of the win panel: kills, their cash, the level's reward and the total, which is earned once
 	void assigningText(){
-		totalWinningReward1 = Level2.zombieCountingCash;
-		totalWinningReward2 = Level2.zombieCountingCash * 50;
-		totalWinningReward3 = LoadedLevel * 100;
-		totalWinningReward = totalWinningReward2 + totalWinningReward3;
-		int[] rewards = { totalWinningReward1, totalWinningReward2, totalWinningReward3, totalWinningReward };
+		zombiesKilled = Level2.zombieCountingCash;
+		killingReward = Level2.zombieCountingCash * 50;
+		levelReward = LoadedLevel * 100;
+		totalWinningReward = killingReward + levelReward;
+		int[] rewards = { zombiesKilled, killingReward, levelReward, totalWinningReward };
 		winningTexts [textCounter].GetComponent<textCountingScript> ().NumberToReach = rewards [textCounter];
 		textCounter++;
 		if (textCounter == winningTexts.Length) {

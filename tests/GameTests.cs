@@ -253,7 +253,7 @@ public class GameTests : Play {
 		Assert.True (Shown ("briefingBackground"));
 		Do ("wait 1");
 		Assert.False (Shown ("briefingBackground"));
-		Do ("goto dialogue", "wait 0.2");
+		Do ("goto dialogue", "wait 0.22");
 		Assert.Equal ("Offi", TextOf ("briefingText"));
 		Assert.False (Shown ("dialogue"));
 

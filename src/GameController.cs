@@ -120,8 +120,8 @@ public class GameController : MonoBehaviour {
 		killingReward = Level2.zombieCountingCash * 50;
 		levelReward = LoadedLevel * 100;
 		totalWinningReward = killingReward + levelReward;
-		int[] rewards = { zombiesKilled, killingReward, levelReward, totalWinningReward };
-		winningTexts [textCounter].GetComponent<textCountingScript> ().NumberToReach = rewards [textCounter];
+		int[] numbers = { zombiesKilled, killingReward, levelReward, totalWinningReward };
+		winningTexts [textCounter].GetComponent<textCountingScript> ().NumberToReach = numbers [textCounter];
 		textCounter++;
 		if (textCounter == winningTexts.Length) {
 			PlayerPrefs.SetInt (PP.CashPrefs, PlayerPrefs.GetInt (PP.CashPrefs) + totalWinningReward);
